@@ -1,0 +1,25 @@
+using UnityEngine;
+public class LifeEnds : MonoBehaviour {
+	CharacterColliderControl collider;
+	// Use this for initialization
+	void Start () {
+		collider = this.gameObject.GetComponent<CharacterColliderControl>();
+	}
+	
+	/// <summary>
+	/// Matches by tag, not name, and both matches only log.
+	/// </summary>
+	void OnTriggerEnter(Collider other) {
+		if(other.transform.tag =="shootFlower"){
+				    print("shppting flower");
+				}
+				if(other.transform.tag =="bullet"){
+				    print("Bullet");
+				}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
