@@ -592,7 +592,7 @@ public class CharacterMovement : MonoBehaviour {
 		GameEventManager.blinking=false;
 	}
 	
-	IEnumerator scoreChange(int s){
+	public IEnumerator scoreChange(int s){
 		// Counts up in steps of 50, so a value that is not a multiple of 50 overshoots to the next
 		// multiple.
 		while(s>0){
