@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class MenuTests : Host
 {
@@ -9,8 +10,8 @@ public class MenuTests : Host
 		GameObject items = Make("Menuitems");
 		foreach (var (name, texture) in new[] { ("play", "image_black"), ("exit", "image_black"), ("sound", "image_black"),
 			("mmsoundoff", "ppg_main_menu_efx"), ("music", "image_black"), ("mmmusicoff", "ppg_main_menu_bg") })
-			Add<MenuTouchManager>(Gui(name, texture, items, items.transform.GetChildCount() * 20).gameObject);
-		Sound(Make("bgmusic", tag: "music"));
+			Button<MenuTouchManager>(name, texture, items, items.transform.GetChildCount() * 50);
+		Sound(Make("bgmusic", tag: "music"), "music");
 		Sound(Make("Buttonsounds"), "click");
 		Frames();
 	}
