@@ -126,8 +126,9 @@ public static class Scenes
 		Sound(Make("pausesound"), "pause");
 
 		GameObject pause = Make("Pausemenu");
-		foreach (string name in new[] { "Resume", "Restart", "Levels", "Pexit" })
-			Button<MenuTouchManager>(name, "image_black", pause, 380, 100 + pause.transform.GetChildCount() * 60);
+		foreach (var (name, texture) in new[] { ("Resume", "image_black"), ("Restart", "image_black"), ("Levels", "image_black"), ("Pexit", "image_black"),
+			("Pmusic", "image_black"), ("pmusicoff", "ppg_pause_menu_music"), ("Psound", "image_black"), ("psoundoff", "ppg_pause_menu_efx") })
+			Button<MenuTouchManager>(name, texture, pause, 100 + pause.transform.GetChildCount() * 60, 100);
 		GameObject score = Make("Scoremenu");
 		for (int i = 1; i <= 3; i++)
 			Make("star" + i, score).SetActive(false);
@@ -136,7 +137,7 @@ public static class Scenes
 		GameObject purchase = Make("Purchase");
 		for (int i = 1; i <= 3; i++)
 			Button<LifePurchase>("Life0" + i, "ppg_life_" + i, purchase, 100 + i * 150, 200);
-		Button<LifePurchase>("close", "ppg_close", purchase, 700, 400);
+		Button<LifePurchase>("close", "ppg_close", purchase, 620, 400);
 		Text("CoinText", purchase);
 		Text("AlertText", purchase);
 		Engine.Prefab(movement.pausePrefab = pause);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Scenes;
@@ -18,7 +19,11 @@ public abstract class Host : IDisposable
 	{
 		Engine.Clear();
 		PlayerPrefs.DeleteAll();
-		typeof(GameEventManager).TypeInitializer.Invoke(null, null);
+		foreach (FieldInfo field in typeof(GameEventManager).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+		GameEventManager.sounds = GameEventManager.music = GameEventManager.firstPage = true;
+		GameEventManager.tinkerPower = GameEventManager.invinciabilityPower = "false";
+		GameEventManager.playerDir = "none";
 		AdvertisementHandler.banner = null;
 		AdvertisementHandler.addsEnabeld = AdvertisementHandler.addsHide = false;
 		Time.timeScale = 1;
