@@ -133,7 +133,8 @@ public static class Scenes
 		for (int i = 1; i <= 3; i++)
 			Make("star" + i, score).SetActive(false);
 		score.AddComponent<EnableStars>();
-		Button<MenuTouchManager>("scoreNext", "image_black", score, 380, 100);
+		foreach (string name in new[] { "scoreNext", "scoreReplay", "scoreMenu", "scoreClose" })
+			Button<MenuTouchManager>(name, "image_black", score, 100 + score.transform.GetChildCount() * 60, 100);
 		GameObject purchase = Make("Purchase");
 		for (int i = 1; i <= 3; i++)
 			Button<LifePurchase>("Life0" + i, "ppg_life_" + i, purchase, 100 + i * 150, 200);

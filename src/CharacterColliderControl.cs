@@ -55,6 +55,7 @@ public class CharacterColliderControl : MonoBehaviour {
 					deformedTime=0;
 					deformedamt=0;
 					deformedtot=0;
+					return;
 				}
 				
 				deformedamt=0.025f;

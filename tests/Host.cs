@@ -45,6 +45,14 @@ public abstract class Host : IDisposable
 			Engine.Step(seconds);
 	}
 
+	/// <summary>Runs frames until the condition holds, a minute of frames at most.</summary>
+	protected static void Until(Func<bool> condition)
+	{
+		for (int i = 0; i < 1800 && !condition(); i++)
+			Frames();
+		Assert.True(condition());
+	}
+
 	/// <summary>A touch at a screen point, for one frame.</summary>
 	protected static void Touch(Vector3 at, TouchPhase phase, float dx = 0, float dy = 0)
 	{
