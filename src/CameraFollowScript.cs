@@ -86,6 +86,11 @@ public class CameraFollowScript : MonoBehaviour {
 			
 			// DontRequireReceiver avoids an error when nothing on this object handles SetEnabled.
 			SendMessage("SetEnabled" , false,SendMessageOptions.DontRequireReceiver);
+			// Once the journey is complete, FollowPlayer takes over the camera.
+			if(fracJourney >= 1){
+				cameraFollow = true;
+				SendMessage("SetEnabled" , true,SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 	}

@@ -161,8 +161,10 @@ namespace UnityEngine
 		public float volume = 1;
 		public AudioClip clip;
 
-		public void Play() { Debug.Log("play " + (clip == null ? "" : clip.name)); }
-		public void Stop() { }
+		public bool isPlaying { get; private set; }
+
+		public void Play() { isPlaying = true; Debug.Log("play " + (clip == null ? "" : clip.name)); }
+		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip sound) { Debug.Log("play " + (sound == null ? "" : sound.name)); }
 	}
 
