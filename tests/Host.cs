@@ -39,10 +39,10 @@ public abstract class Host : IDisposable
 
 	public void Dispose() { Console.SetOut(console); }
 
-	protected static void Frames(int count = 1, float seconds = 1 / 30f)
+	protected static void Frames(int count = 1)
 	{
 		for (int i = 0; i < count; i++)
-			Engine.Step(seconds);
+			Engine.Step(Frame);
 	}
 
 	/// <summary>Runs frames until the condition holds, a minute of frames at most.</summary>
