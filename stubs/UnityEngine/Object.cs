@@ -70,8 +70,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -88,7 +86,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			foreach (RequireComponent need in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(need.type) == null)
