@@ -61,10 +61,7 @@ namespace UnityEngine
 				r.wasVisible = r.isVisible;
 				Send(r.gameObject, r.isVisible ? "OnBecameVisible" : "OnBecameInvisible", null);
 			}
-			Input.touches.Clear();
-			Input.mouseUp = false;
-			Input.keysDown.Clear();
-			Input.buttonsUp.Clear();
+			ClearInput();
 		}
 
 		/// <summary>The scene ends: every object and coroutine goes.</summary>
@@ -77,6 +74,11 @@ namespace UnityEngine
 			routines.Clear();
 			touching.Clear();
 			Application.levelRequested = -1;
+			ClearInput();
+		}
+
+		static void ClearInput()
+		{
 			Input.touches.Clear();
 			Input.mouseUp = false;
 			Input.keysDown.Clear();
