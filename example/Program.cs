@@ -174,12 +174,15 @@ public static class Scenes
 		Engine.Step(Frame);
 	}
 
-	/// <summary>A touch in the given phase at the GUI texture's centre, for one frame.</summary>
-	public static void Tap(GUITexture gui, TouchPhase phase)
+	/// <summary>A touch in the given phase at a screen point, moved by (dx, dy), for one frame.</summary>
+	public static void Touch(Vector3 at, TouchPhase phase, float dx = 0, float dy = 0)
 	{
-		Input.touches.Add(new Touch { position = Centre(gui), phase = phase });
+		Input.touches.Add(new Touch { position = at, phase = phase, deltaPosition = new Vector2(dx, dy) });
 		Engine.Step(Frame);
 	}
+
+	/// <summary>A touch in the given phase at the GUI texture's centre, for one frame.</summary>
+	public static void Tap(GUITexture gui, TouchPhase phase) { Touch(Centre(gui), phase); }
 
 	static void Load(int level, Action build)
 	{

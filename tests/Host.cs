@@ -53,13 +53,6 @@ public abstract class Host : IDisposable
 		Assert.True(condition());
 	}
 
-	/// <summary>A touch at a screen point, for one frame.</summary>
-	protected static void Touch(Vector3 at, TouchPhase phase, float dx = 0, float dy = 0)
-	{
-		Input.touches.Add(new Touch { position = at, phase = phase, deltaPosition = new Vector2(dx, dy) });
-		Frames();
-	}
-
 	protected static void Key(KeyCode key)
 	{
 		Input.keysDown.Add(key);

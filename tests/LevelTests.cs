@@ -115,10 +115,7 @@ public class LevelTests : Host
 	[Fact]
 	public void FlowerPushIsSkippedUnderNoforceAndCollisionPlatformClearsOnTheTrigger()
 	{
-		Level();
-		Find("cussion_a_Jnt").tag = "noforce";
-		hero = Find("peterpan").GetComponent<CharacterMovement>();
-		hero.transform.position = new Vector3(12, 3, 0);
+		Hero(12, 3, () => Find("cussion_a_Jnt").tag = "noforce");
 		Until(() => GameEventManager.score > 0);
 		Assert.Equal(0, Find("flower1").rigidbody.velocity.y);
 		Assert.True(hero.collisionPlatform);

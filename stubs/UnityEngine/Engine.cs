@@ -141,6 +141,13 @@ namespace UnityEngine
 			return heard;
 		}
 
+		/// <summary>With no receiver and RequireReceiver, an error line in the log.</summary>
+		internal static void Heard(bool heard, string method, SendMessageOptions options, string sender)
+		{
+			if (!heard && options == SendMessageOptions.RequireReceiver)
+				Debug.Log("SendMessage " + method + " has no receiver! (" + sender + ")");
+		}
+
 		internal static void Resume(Routine r)
 		{
 			r.frame = frame;

@@ -111,8 +111,7 @@ namespace UnityEngine
 
 		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			if (!Engine.Send(this, method, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.Log("SendMessage " + method + " has no receiver! (" + name + ")");
+			Engine.Heard(Engine.Send(this, method, value), method, options, name);
 		}
 
 		static IEnumerable<GameObject> Live { get { return Engine.scene.Where(g => g.activeInHierarchy).ToList(); } }
@@ -198,8 +197,7 @@ namespace UnityEngine
 			bool heard = false;
 			for (Transform t = transform; t != null; t = t.parent)
 				heard |= Engine.Send(t.gameObject, method, value);
-			if (!heard && options == SendMessageOptions.RequireReceiver)
-				Debug.Log("SendMessage " + method + " has no receiver! (" + name + ")");
+			Engine.Heard(heard, method, options, name);
 		}
 
 		/// <summary>A copy for Instantiate; components holding lists copy them here.</summary>
