@@ -155,16 +155,14 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>No sound device: each clip played is written to the log as "play name".</summary>
+	/// <summary>No sound device: each clip played is written to the log as "play name", each stop as "stop name".</summary>
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1;
 		public AudioClip clip;
 
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; Debug.Log("play " + (clip == null ? "" : clip.name)); }
-		public void Stop() { isPlaying = false; }
+		public void Play() { Debug.Log("play " + (clip == null ? "" : clip.name)); }
+		public void Stop() { Debug.Log("stop " + (clip == null ? "" : clip.name)); }
 		public void PlayOneShot(AudioClip sound) { Debug.Log("play " + (sound == null ? "" : sound.name)); }
 	}
 
@@ -202,8 +200,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A box from height, radius and center. Move slides freely, except that moving down
-	/// onto the top of another non-trigger box stops there (also when already resting on it).</summary>
+	/// <summary>A box from height, radius and center. Move goes sideways, then up or down, each as far as
+	/// the first face of another non-trigger box in the way. Moving down stands it on the highest top
+	/// it meets, or on a top that has come up into its lower half, also when already resting there.</summary>
 	public class CharacterController : Collider
 	{
 		public float height = 2;
@@ -220,24 +219,70 @@ namespace UnityEngine
 			if (!enabled)
 				return CollisionFlags.None;
 			Vector3 start = transform.position;
-			transform.position = start + new Vector3(motion.x, 0, motion.z);
-			float bottom = Min.y;
+			List<Collider> hits = new List<Collider>();
+			CollisionFlags flags = CollisionFlags.None;
+			// A box whose top is in the lower half is no wall: moving down stands on it.
+			if (Along(v => v.x, new Vector3(motion.x, 0, 0), hits, c => c.Max.y > Center.y) | Along(v => v.z, new Vector3(0, 0, motion.z), hits, c => c.Max.y > Center.y))
+				flags |= CollisionFlags.CollidedSides;
+			if (motion.y > 0 && Along(v => v.y, new Vector3(0, motion.y, 0), hits, c => true))
+				flags |= CollisionFlags.CollidedAbove;
 			Collider ground = null;
 			if (motion.y < 0)
-				foreach (Collider c in Engine.Live<Collider>())
+			{
+				float bottom = Min.y;
+				foreach (Collider c in Solids())
 				{
 					float top = c.Max.y;
-					if (c.enabled && !c.isTrigger && !Engine.Within(c.transform, transform) && top <= bottom + 1e-4f && top >= bottom + motion.y
-						&& Min.x < c.Max.x && c.Min.x < Max.x && Min.z < c.Max.z && c.Min.z < Max.z && (ground == null || top > ground.Max.y))
+					if (top <= Center.y && top >= bottom + motion.y && Across(c, Vector3.up) && (ground == null || top > ground.Max.y))
 						ground = c;
 				}
-			transform.position = transform.position + new Vector3(0, ground == null ? motion.y : ground.Max.y - bottom, 0);
+				transform.position = transform.position + new Vector3(0, ground == null ? motion.y : ground.Max.y - bottom, 0);
+			}
 			velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
 			isGrounded = ground != null;
-			if (!isGrounded)
-				return CollisionFlags.None;
-			Engine.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = ground, moveDirection = motion.normalized });
-			return CollisionFlags.CollidedBelow;
+			if (isGrounded)
+			{
+				hits.Add(ground);
+				flags |= CollisionFlags.CollidedBelow;
+			}
+			foreach (Collider c in hits)
+				Engine.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = c, moveDirection = motion.normalized });
+			return flags;
+		}
+
+		IEnumerable<Collider> Solids()
+		{
+			return Engine.Live<Collider>().Where(c => c.enabled && !c.isTrigger && !Engine.Within(c.transform, transform));
+		}
+
+		/// <summary>Whether the two boxes overlap on the axes that step does not go along.</summary>
+		bool Across(Collider c, Vector3 step)
+		{
+			Vector3 lo = Min, hi = Max, clo = c.Min, chi = c.Max;
+			return (step.x != 0 || lo.x < chi.x && clo.x < hi.x) && (step.y != 0 || lo.y < chi.y && clo.y < hi.y) && (step.z != 0 || lo.z < chi.z && clo.z < hi.z);
+		}
+
+		/// <summary>Moves by step, which lies along the axis that p reads, up to the nearest face that
+		/// a box in the way (and counted) turns toward it; true, with the box in hits, if one stops it.</summary>
+		bool Along(Func<Vector3, float> p, Vector3 step, List<Collider> hits, Func<Collider, bool> counts)
+		{
+			float d = p(step), reach = d;
+			if (d == 0)
+				return false;
+			Collider stop = null;
+			foreach (Collider c in Solids())
+			{
+				float face = d > 0 ? p(c.Min) - p(Max) : p(c.Max) - p(Min);
+				if (Math.Sign(d) * face >= -1e-4f && Math.Abs(face) < Math.Abs(reach) && Across(c, step) && counts(c))
+				{
+					reach = face;
+					stop = c;
+				}
+			}
+			transform.position = transform.position + step * (reach / d);
+			if (stop != null)
+				hits.Add(stop);
+			return stop != null;
 		}
 	}
 
@@ -320,6 +365,6 @@ namespace UnityEngine
 	}
 
 	public enum ForceMode { Force, VelocityChange }
-	[Flags] public enum CollisionFlags { None = 0, CollidedBelow = 4 }
+	[Flags] public enum CollisionFlags { None = 0, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
 	public enum WrapMode { Once = 1, Loop = 2 }
 }

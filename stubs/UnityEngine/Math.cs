@@ -65,7 +65,7 @@ namespace UnityEngine
 
 		static Quaternion Axis(float ax, float ay, float az, float degrees)
 		{
-			double h = degrees * Math.PI / 360.0;
+			float h = degrees * (float)Math.PI / 360f;
 			float s = (float)Math.Sin(h);
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
