@@ -222,7 +222,8 @@ namespace UnityEngine
 			List<Collider> hits = new List<Collider>();
 			CollisionFlags flags = CollisionFlags.None;
 			// A box whose top is in the lower half is no wall: moving down stands on it.
-			if (Along(v => v.x, new Vector3(motion.x, 0, 0), hits, c => c.Max.y > Center.y) | Along(v => v.z, new Vector3(0, 0, motion.z), hits, c => c.Max.y > Center.y))
+			Func<Collider, bool> wall = c => c.Max.y > Center.y;
+			if (Along(v => v.x, new Vector3(motion.x, 0, 0), hits, wall) | Along(v => v.z, new Vector3(0, 0, motion.z), hits, wall))
 				flags |= CollisionFlags.CollidedSides;
 			if (motion.y > 0 && Along(v => v.y, new Vector3(0, motion.y, 0), hits, c => true))
 				flags |= CollisionFlags.CollidedAbove;
