@@ -193,10 +193,12 @@ namespace UnityEngine
 		internal Vector3 Min { get { return Center - Half; } }
 		internal Vector3 Max { get { return Center + Half; } }
 
-		internal static bool Overlap(Collider a, Collider b)
+		/// <summary>Whether the boxes overlap on every axis that along does not go along.</summary>
+		internal static bool Overlap(Collider a, Collider b, Vector3 along = default)
 		{
 			Vector3 amin = a.Min, amax = a.Max, bmin = b.Min, bmax = b.Max;
-			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
+			return (along.x != 0 || amin.x < bmax.x && bmin.x < amax.x) && (along.y != 0 || amin.y < bmax.y && bmin.y < amax.y)
+				&& (along.z != 0 || amin.z < bmax.z && bmin.z < amax.z);
 		}
 	}
 
@@ -234,7 +236,7 @@ namespace UnityEngine
 				foreach (Collider c in Solids())
 				{
 					float top = c.Max.y;
-					if (top <= Center.y && top >= bottom + motion.y && Across(c, Vector3.up) && (ground == null || top > ground.Max.y))
+					if (top <= Center.y && top >= bottom + motion.y && Overlap(this, c, Vector3.up) && (ground == null || top > ground.Max.y))
 						ground = c;
 				}
 				transform.position = transform.position + new Vector3(0, ground == null ? motion.y : ground.Max.y - bottom, 0);
@@ -256,13 +258,6 @@ namespace UnityEngine
 			return Engine.Live<Collider>().Where(c => c.enabled && !c.isTrigger && !Engine.Within(c.transform, transform));
 		}
 
-		/// <summary>Whether the two boxes overlap on the axes that step does not go along.</summary>
-		bool Across(Collider c, Vector3 step)
-		{
-			Vector3 lo = Min, hi = Max, clo = c.Min, chi = c.Max;
-			return (step.x != 0 || lo.x < chi.x && clo.x < hi.x) && (step.y != 0 || lo.y < chi.y && clo.y < hi.y) && (step.z != 0 || lo.z < chi.z && clo.z < hi.z);
-		}
-
 		/// <summary>Moves by step, which lies along the axis that p reads, up to the nearest face that
 		/// a box in the way (and counted) turns toward it; true, with the box in hits, if one stops it.</summary>
 		bool Along(Func<Vector3, float> p, Vector3 step, List<Collider> hits, Func<Collider, bool> counts)
@@ -274,7 +269,7 @@ namespace UnityEngine
 			foreach (Collider c in Solids())
 			{
 				float face = d > 0 ? p(c.Min) - p(Max) : p(c.Max) - p(Min);
-				if (Math.Sign(d) * face >= -1e-4f && Math.Abs(face) < Math.Abs(reach) && Across(c, step) && counts(c))
+				if (Math.Sign(d) * face >= -1e-4f && Math.Abs(face) < Math.Abs(reach) && Overlap(this, c, step) && counts(c))
 				{
 					reach = face;
 					stop = c;
