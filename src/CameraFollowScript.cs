@@ -56,10 +56,10 @@ public class CameraFollowScript : MonoBehaviour {
         startMarker= transform.position;
         endMarker = new Vector3(transform.position.x,transform.position.y, transform.position.z);
 		
-		// World point at screen x = 200 pixels, at the player's screen height and depth, measured
-		// once at start.
+		// World point at screen x = 200 pixels, at the player's screen height, measured once at
+		// start; the camera keeps its own depth.
 		Vector3 playerInWorld=camera.ScreenToWorldPoint ( new Vector3(200,camera.WorldToScreenPoint(target.position).y,camera.WorldToScreenPoint(target.position).z)); 
-	    endMarker=playerInWorld;
+	    endMarker=new Vector3(playerInWorld.x,playerInWorld.y,transform.position.z);
         startTime = Time.time;
 		journeyLength = Vector3.Distance(startMarker, endMarker);
 	}
@@ -78,8 +78,13 @@ public class CameraFollowScript : MonoBehaviour {
 		if(dir=="right"){
 		if(camera.WorldToScreenPoint(target.position).x>=200 && charmov.canAccelerate && !cameraFollow)
 		{
-					// Example: journeyLength 20, cspeed 10, one second elapsed gives fraction 0.5;
-					// Lerp clamps past 1, so the camera stops at endMarker.
+					// The journey is timed from its first frame. Example: journeyLength 20, cspeed 10,
+					// one second elapsed gives fraction 0.5; Lerp clamps past 1, so the camera stops at
+					// endMarker.
+					if(!camAdvance){
+						camAdvance = true;
+						startTime = Time.time;
+					}
 					float distCovered = (Time.time - startTime) * cspeed;
 					float fracJourney = distCovered / journeyLength;
 					transform.position = Vector3.Lerp(startMarker, endMarker, fracJourney);

@@ -114,8 +114,7 @@ public class CharacterColliderControl : MonoBehaviour {
 					if(charMove.grounded)
 						charMove.collisionPlatform = true;
 					deformNode = null;
-					if(charMove.moveDirection.y < 0)
-						parentNode = getParent(hit.transform.parent);
+					parentNode = getParent(hit.transform.parent);
 								
 						// The first child with either cushion joint name is used.
 						foreach( Transform child in parentNode.transform.GetComponentsInChildren<Transform>() )
@@ -229,7 +228,8 @@ public class CharacterColliderControl : MonoBehaviour {
 					charMove.moveDirection.y = 0;
 					// More than one child under "Animations" leads to game over with the happy
 					// animation; otherwise game end with idle.
-					StartCoroutine(waitforscore(1.0f));
+					if(!GameEventManager.endreached)
+						StartCoroutine(waitforscore(1.0f));
 					GameEventManager.endreached = true;
 					if(GameObject.Find("Animations").transform.GetChildCount() > 1){
 						charMove.animation.Play("happy");

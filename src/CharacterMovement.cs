@@ -297,8 +297,9 @@ public class CharacterMovement : MonoBehaviour {
 	void Update (){
 		print("shfsdkhf"+GameEventManager.noLifes);
 		// Update does nothing at all while the hero mesh is off screen, including pause input and
-		// movement.
-		if (!transform.Find("ppg_cha_peterpan:geometry/ppg_cha_peterpan:peterpan_geo").transform.renderer.isVisible) {
+		// movement. A mesh that the blink has turned off still counts as on screen.
+		Renderer mesh = transform.Find("ppg_cha_peterpan:geometry/ppg_cha_peterpan:peterpan_geo").transform.renderer;
+		if (mesh.enabled && !mesh.isVisible) {
             return;
         }
 		if (!GameEventManager.paused) {

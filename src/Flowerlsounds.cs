@@ -29,7 +29,7 @@ public class Flowerlsounds : MonoBehaviour {
 	
 	}
 	
-	if(GameEventManager.sounds== true)
+	if(GameEventManager.sounds== true && pause==false)
 	{
 	transform.audio.volume=1;
 	}

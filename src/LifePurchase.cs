@@ -29,7 +29,7 @@ public class LifePurchase : MonoBehaviour {
 						}
 						// Lives are capped at 3 and must be bought in order: Life01 needs 0 lives,
 						// Life02 needs 1, Life03 needs 2.
-						if(GameEventManager.noLifes<3){
+						else if(GameEventManager.noLifes<3){
 							if(guiTexture.name =="Life01"){
 								// The shown prices of 3000, 5000 and 10000 take 30, 50 and 100 off
 								// the stored count. 4500 shown becomes 45 - 30 = 15 stored, which

@@ -29,6 +29,11 @@ public class PowerUpManager : MonoBehaviour
 				print("^^^^^^^^^^"+lastPlatforn);
 				// The flag is cleared at once so a single press is handled only once.
 				GameEventManager.tinkerPowerpresed = false;
+				// Before the first flower is touched there is nowhere to carry the hero: the press
+				// is ignored and the power kept.
+				if(lastName == string.Empty){
+					return;
+				}
 				GameEventManager.IsTinker = true;
 				PlayerPrefs.SetString("tinkerPower","false");
 				GameEventManager.tinkerPower = "false";
@@ -69,8 +74,8 @@ public class PowerUpManager : MonoBehaviour
 				tarGetPos.y +=10;
 		   		transform.position = Vector3.SmoothDamp(transform.position, tarGetPos, ref velocity, 2f);
 				if(Vector3.Distance(tarGetPos, transform.position) <= 1){
-					// starttime is never reset, so the 4-second hover delay is timed from the
-					// first arrival only.
+					// The 4-second hover delay is timed from this carry's arrival; starttime is
+					// cleared when the carry ends.
 					if(starttime == 0){
 						starttime = Time.time;
 					}
@@ -81,6 +86,7 @@ public class PowerUpManager : MonoBehaviour
 						transform.GetChild(4).gameObject.SetActive(true);
 						transform.GetChild(5).gameObject.SetActive(false);
 						IsTinker = false;
+						starttime = 0;
 						Color textureColor = GameObject.FindGameObjectWithTag("tinker_pwr").transform.guiTexture.color;
 						textureColor.a = 0.2f;
 						GameObject.FindGameObjectWithTag("tinker_pwr").transform.guiTexture.color = textureColor;

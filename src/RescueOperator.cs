@@ -5,6 +5,7 @@ public class RescueOperator : MonoBehaviour
 {
 	private bool IsVisible;
 	private bool endPlatform;
+	private bool gameEndStarted;
 	// Use this for initialization
 	void  Start (){
 		endPlatform = false;
@@ -41,9 +42,9 @@ public class RescueOperator : MonoBehaviour
 						GameObject.FindGameObjectWithTag("Player").transform.GetChild(5).gameObject.SetActive(true);
 						StartCoroutine(waitforpixie(0.5f));
 				}
-			// Update keeps starting this coroutine every frame after game over, so TriggerGameEnd
-			// fires repeatedly once 2 seconds have passed.
-			if(transform.tag != "rope"){
+			// The coroutine is started once, so TriggerGameEnd fires once, 2 seconds after game over.
+			if(transform.tag != "rope" && !gameEndStarted){
+				gameEndStarted = true;
 		  		StartCoroutine(waitforanimation(2.0f));
 			}
 		}
@@ -71,5 +72,10 @@ public class RescueOperator : MonoBehaviour
 	private void GameOver()
 	{
 		endPlatform = true;
+	}
+
+	void OnDestroy()
+	{
+		GameEventManager.GameOver -= GameOver;
 	}
 }

@@ -24,9 +24,9 @@ public class TestShooterPlant : MonoBehaviour
 	{
 		checked
 		{
-			// The animation time keeps growing across loops, so cycle i fires at length*i + 0.8.
-			// With length 2 and i=1, that is 2.8 s.
-			if (base.animation["shoot"].time >= base.animation["shoot"].length * (float)this.i + 0.8f && !this.inc03)
+			// The animation time keeps growing across loops, so cycle i fires at length*i + 0.3 and
+			// length*i + 0.8. With length 2 and i=1, that is 2.3 s and 2.8 s.
+			if (base.animation["shoot"].time >= base.animation["shoot"].length * (float)this.i + 0.3f && !this.inc03)
 			{
 				this.inc03 = true;
 				// Child indices 2 and 3 are spawn points, so the plant needs at least four

@@ -42,8 +42,10 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		/// <summary>Set by the host; the engine sends OnBecameVisible/OnBecameInvisible when it changes.</summary>
-		public bool isVisible;
+		bool seen;
+		/// <summary>Set by the host; a disabled renderer is not visible. The engine sends
+		/// OnBecameVisible/OnBecameInvisible when it changes.</summary>
+		public bool isVisible { get { return enabled && seen; } set { seen = value; } }
 		internal bool wasVisible;
 		Material[] shared = new Material[0];
 		bool ownCopies;

@@ -48,7 +48,8 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>A GameObject goes with its children and components; a component leaves its object.</summary>
+		/// <summary>A GameObject goes with its children and components, its scripts told by OnDestroy; a
+		/// component leaves its object.</summary>
 		public static void Destroy(Object obj)
 		{
 			if (obj is GameObject go)
@@ -145,6 +146,8 @@ namespace UnityEngine
 
 		internal void Remove()
 		{
+			if (inScene)
+				Engine.Send(this, "OnDestroy", null);
 			foreach (Transform child in transform.children.ToList())
 				child.gameObject.Remove();
 			transform.SetParent(null);
