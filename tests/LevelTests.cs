@@ -102,24 +102,20 @@ public class LevelTests : Host
 	[Fact]
 	public void HeroFlyingIntoAFlowerFromBelowOrABoxFromTheSideStopsThere()
 	{
-		Hero();
-		Flower("roof", 2, 9);
-		Input.mouseUp = true;
-		Until(() => (hero.flags & CollisionFlags.CollidedAbove) != 0);
+		void Launch(System.Action obstacle, CollisionFlags until)
+		{
+			Engine.Clear();
+			Hero(extra: obstacle);
+			Input.mouseUp = true;
+			Until(() => (hero.flags & until) != 0);
+		}
+		Launch(() => Flower("roof", 2, 9), CollisionFlags.CollidedAbove);
 		Assert.Equal(0, hero.moveDirection.y);
 		Assert.Equal(8.5f, hero.transform.position.y + 6.1f, 3);
-		Engine.Clear();
-		Hero();
-		Box(Make("wall", x: 3, y: 4), 1, 4);
-		Input.mouseUp = true;
-		Until(() => (hero.flags & CollisionFlags.CollidedSides) != 0);
+		Launch(() => Box(Make("wall", x: 3, y: 4), 1, 4), CollisionFlags.CollidedSides);
 		Assert.Equal(0, hero.moveDirection.x);
 		Assert.Equal(2.5f, hero.transform.position.x + 1.37f, 3);
-		Engine.Clear();
-		Hero();
-		Flower("beside", 3.5f, 4);
-		Input.mouseUp = true;
-		Until(() => (hero.flags & CollisionFlags.CollidedSides) != 0);
+		Launch(() => Flower("beside", 3.5f, 4), CollisionFlags.CollidedSides);
 		Assert.Equal(0, hero.moveDirection.y);
 		Assert.DoesNotContain("NullReferenceException", log.ToString());
 	}
