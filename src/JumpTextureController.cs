@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
 public class JumpTextureController : MonoBehaviour {
 	public Texture2D[] texture;
 	Transform parentTrans;
@@ -9,7 +8,7 @@ public class JumpTextureController : MonoBehaviour {
 	void Start () {
 		// Starts from the parent, so this finds the ancestor just below the root.
 		parentTrans = getParent(transform.parent);
-		charMove = GameObject.Find("peterpan").transform.GetComponent<CharacterMovement>();;
+		charMove = GameObject.Find("peterpan").transform.GetComponent<CharacterMovement>();
 	}
 	
 	Transform getParent(Transform child){

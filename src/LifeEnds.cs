@@ -1,9 +1,9 @@
 using UnityEngine;
 public class LifeEnds : MonoBehaviour {
-	CharacterColliderControl collider;
+	CharacterColliderControl colliderControl;
 	// Use this for initialization
 	void Start () {
-		collider = this.gameObject.GetComponent<CharacterColliderControl>();
+		colliderControl = this.gameObject.GetComponent<CharacterColliderControl>();
 	}
 	
 	/// <summary>
