@@ -139,7 +139,7 @@ public class CharacterMovement : MonoBehaviour {
 		addstime = Time.time;
 		try {
 			
-			Screen.sleepTimeout =(int)SleepTimeout.NeverSleep;
+			Screen.sleepTimeout =SleepTimeout.NeverSleep;
 			
 			if(GameEventManager.tinkerPower=="false"){
 				Color tink= GameObject.FindGameObjectWithTag("tinker_pwr").transform.guiTexture.color;

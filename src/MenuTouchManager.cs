@@ -75,9 +75,9 @@ public class MenuTouchManager : MonoBehaviour
 		// GameEventManager.music takes effect on the next frame.
 		if(!GameEventManager.paused){
 			if(GameEventManager.music){
-				(GameObject.FindWithTag("music").transform as Transform).audio.volume = 1;
+				GameObject.FindWithTag("music").transform.audio.volume = 1;
 				}else{
-					(GameObject.FindWithTag("music").transform as Transform).audio.volume = 0;
+					GameObject.FindWithTag("music").transform.audio.volume = 0;
 				}
 		}
 		int count= Input.touchCount;
@@ -243,7 +243,7 @@ public class MenuTouchManager : MonoBehaviour
 				try{
 		
 					print("abovee"+GameObject.Find("Buttonsounds"));
-			 		(GameObject.Find("Buttonsounds").transform as Transform).audio.PlayOneShot((GameObject.Find("Buttonsounds").transform as Transform).audio.clip);
+			 		GameObject.Find("Buttonsounds").transform.audio.PlayOneShot(GameObject.Find("Buttonsounds").transform.audio.clip);
 					print ("pressed");
 				}catch{
 					

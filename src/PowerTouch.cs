@@ -56,7 +56,7 @@ public class PowerTouch : MonoBehaviour {
 		
 					print("abovee"+GameObject.Find("Buttonsounds"));
 					AudioClip buttonSound = Resources.Load ("pp_flute") as AudioClip;
-					(GameObject.Find("peterpan").transform as Transform).audio.PlayOneShot(buttonSound);
+					GameObject.Find("peterpan").transform.audio.PlayOneShot(buttonSound);
 					print ("pressed"+ buttonSound);
 				}catch{
 					
@@ -69,7 +69,7 @@ public class PowerTouch : MonoBehaviour {
 				try{
 		
 					AudioClip buttonSound = Resources.Load ("pp_invinsible_power") as AudioClip;
-					(GameObject.Find("peterpan").transform as Transform).audio.PlayOneShot(buttonSound);
+					GameObject.Find("peterpan").transform.audio.PlayOneShot(buttonSound);
 					print ("pressed"+ buttonSound);
 				}catch{
 					

@@ -19,8 +19,8 @@ public class TestCharMovement : MonoBehaviour
 
 	private void Start()
 	{
-		this.thisTransform = (Transform)base.GetComponent(typeof(Transform));
-		this.character = (CharacterController)base.GetComponent(typeof(CharacterController));
+		this.thisTransform = base.GetComponent<Transform>();
+		this.character = base.GetComponent<CharacterController>();
 		this.launched = false;
 		this.character.height = 6f;
 		this.character.radius = 0.8f;

@@ -26,7 +26,7 @@ public class TestShooterPlant : MonoBehaviour
 		{
 			// The animation time keeps growing across loops, so cycle i fires at length*i + 0.3 and
 			// length*i + 0.8. With length 2 and i=1, that is 2.3 s and 2.8 s.
-			if (base.animation["shoot"].time >= base.animation["shoot"].length * (float)this.i + 0.3f && !this.inc03)
+			if (base.animation["shoot"].time >= base.animation["shoot"].length * this.i + 0.3f && !this.inc03)
 			{
 				this.inc03 = true;
 				// Child indices 2 and 3 are spawn points, so the plant needs at least four
@@ -35,7 +35,7 @@ public class TestShooterPlant : MonoBehaviour
 				transform.transform.rigidbody.AddForce(Vector3.up * 1000f);
 				this.playsound();
 			}
-			if (base.animation["shoot"].time >= base.animation["shoot"].length * (float)this.i + 0.8f && !this.inc08)
+			if (base.animation["shoot"].time >= base.animation["shoot"].length * this.i + 0.8f && !this.inc08)
 			{
 				this.inc08 = true;
 				Transform transform2 = (Transform)UnityEngine.Object.Instantiate(this.bullet, base.transform.GetChild(3).transform.position, Quaternion.identity);
@@ -44,7 +44,7 @@ public class TestShooterPlant : MonoBehaviour
 			}
 			// Cycle i ends once time reaches length*(i+1). The flags are then cleared so both
 			// shots can fire in the next cycle.
-			if (base.animation["shoot"].time / (float)(this.i + 1) >= base.animation["shoot"].length)
+			if (base.animation["shoot"].time / (this.i + 1) >= base.animation["shoot"].length)
 			{
 				this.i++;
 				this.inc03 = false;

@@ -168,7 +168,6 @@ namespace UnityEngine
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
 		/// <summary>This object's and its descendants', depth first.</summary>
 		public T[] GetComponentsInChildren<T>() where T : Component
