@@ -18,7 +18,7 @@ public class RotatableGuiItem : MonoBehaviour
 
 	private void UpdateSettings()
 	{
-		this.pos = new Vector2(base.transform.localPosition.x, base.transform.localPosition.y);
+		this.pos = new Vector2(transform.localPosition.x, transform.localPosition.y);
 		// The rect is centred on the local position: size 47x49 at (100,100) spans x 76.5 to
 		// 123.5, so the pivot equals pos.
 		this.rect = new Rect(this.pos.x - this.size.x * 0.5f, this.pos.y - this.size.y * 0.5f, this.size.x, this.size.y);

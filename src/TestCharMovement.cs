@@ -19,23 +19,23 @@ public class TestCharMovement : MonoBehaviour
 
 	private void Start()
 	{
-		this.thisTransform = base.GetComponent<Transform>();
-		this.character = base.GetComponent<CharacterController>();
+		this.thisTransform = GetComponent<Transform>();
+		this.character = GetComponent<CharacterController>();
 		this.launched = false;
 		this.character.height = 6f;
 		this.character.radius = 0.8f;
 		this.character.center = new Vector3(0.57f, 3.1f, 0f);
-		base.animation["idle"].layer = 1;
-		base.animation["Jump_Antic"].wrapMode = WrapMode.Loop;
-		base.animation["Jump_Antic"].layer = 1;
-		base.animation["Jump_Antic"].wrapMode = WrapMode.Once;
-		base.animation["Jump_Floating"].layer = 1;
-		base.animation["Jump_Floating"].wrapMode = WrapMode.Once;
-		base.animation["Jump_Settle"].layer = 1;
-		base.animation["Jump_Settle"].wrapMode = WrapMode.Once;
-		base.animation["Jump_Settle"].speed = 1f;
-		base.animation["Jump_Takeoff"].layer = 1;
-		base.animation["Jump_Takeoff"].wrapMode = WrapMode.Once;
+		animation["idle"].layer = 1;
+		animation["Jump_Antic"].wrapMode = WrapMode.Loop;
+		animation["Jump_Antic"].layer = 1;
+		animation["Jump_Antic"].wrapMode = WrapMode.Once;
+		animation["Jump_Floating"].layer = 1;
+		animation["Jump_Floating"].wrapMode = WrapMode.Once;
+		animation["Jump_Settle"].layer = 1;
+		animation["Jump_Settle"].wrapMode = WrapMode.Once;
+		animation["Jump_Settle"].speed = 1f;
+		animation["Jump_Takeoff"].layer = 1;
+		animation["Jump_Takeoff"].wrapMode = WrapMode.Once;
 	}
 
 	private void Update()

@@ -8,7 +8,7 @@ public class TestCollision : MonoBehaviour
 	{
 		// The parent must carry a CharacterMovement, and both trigger handlers write to it for
 		// objects tagged jumping_flower.
-		this.charMove = base.transform.parent.GetComponent<CharacterMovement>();
+		this.charMove = transform.parent.GetComponent<CharacterMovement>();
 	}
 
 	private void Update()

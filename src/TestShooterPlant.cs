@@ -1,10 +1,9 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
 public class TestShooterPlant : MonoBehaviour
 {
-	private int i;
+	private int cycle;
 	private bool inc08;
 	private bool inc03;
 	private bool active = true;
@@ -13,7 +12,7 @@ public class TestShooterPlant : MonoBehaviour
 
 	private void Start()
 	{
-		base.animation["shoot"].wrapMode = WrapMode.Loop;
+		animation["shoot"].wrapMode = WrapMode.Loop;
 		this.inc03 = false;
 		this.inc08 = false;
 		this.active = true;
@@ -22,59 +21,55 @@ public class TestShooterPlant : MonoBehaviour
 
 	private void Update()
 	{
-		checked
+		// The animation time keeps growing across loops, so a cycle fires at length*cycle + 0.3
+		// and length*cycle + 0.8. With length 2 and cycle 1, that is 2.3 s and 2.8 s.
+		if (animation["shoot"].time >= animation["shoot"].length * this.cycle + 0.3f && !this.inc03)
 		{
-			// The animation time keeps growing across loops, so cycle i fires at length*i + 0.3 and
-			// length*i + 0.8. With length 2 and i=1, that is 2.3 s and 2.8 s.
-			if (base.animation["shoot"].time >= base.animation["shoot"].length * this.i + 0.3f && !this.inc03)
-			{
-				this.inc03 = true;
-				// Child indices 2 and 3 are spawn points, so the plant needs at least four
-				// children.
-				Transform transform = (Transform)UnityEngine.Object.Instantiate(this.bullet, base.transform.GetChild(2).transform.position, Quaternion.identity);
-				transform.transform.rigidbody.AddForce(Vector3.up * 1000f);
-				this.playsound();
-			}
-			if (base.animation["shoot"].time >= base.animation["shoot"].length * this.i + 0.8f && !this.inc08)
-			{
-				this.inc08 = true;
-				Transform transform2 = (Transform)UnityEngine.Object.Instantiate(this.bullet, base.transform.GetChild(3).transform.position, Quaternion.identity);
-				transform2.transform.rigidbody.AddForce(Vector3.up * 850f);
-				this.playsound();
-			}
-			// Cycle i ends once time reaches length*(i+1). The flags are then cleared so both
-			// shots can fire in the next cycle.
-			if (base.animation["shoot"].time / (this.i + 1) >= base.animation["shoot"].length)
-			{
-				this.i++;
-				this.inc03 = false;
-				this.inc08 = false;
-				base.StartCoroutine(this.randomShoot());
-			}
+			this.inc03 = true;
+			// Child indices 2 and 3 are spawn points, so the plant needs at least four
+			// children.
+			Transform firstBullet = (Transform)Instantiate(this.bullet, transform.GetChild(2).transform.position, Quaternion.identity);
+			firstBullet.rigidbody.AddForce(Vector3.up * 1000f);
+			this.playsound();
+		}
+		if (animation["shoot"].time >= animation["shoot"].length * this.cycle + 0.8f && !this.inc08)
+		{
+			this.inc08 = true;
+			Transform secondBullet = (Transform)Instantiate(this.bullet, transform.GetChild(3).transform.position, Quaternion.identity);
+			secondBullet.rigidbody.AddForce(Vector3.up * 850f);
+			this.playsound();
+		}
+		// A cycle ends once time reaches length*(cycle+1). The flags are then cleared so both
+		// shots can fire in the next cycle.
+		if (animation["shoot"].time / (this.cycle + 1) >= animation["shoot"].length)
+		{
+			this.cycle++;
+			this.inc03 = false;
+			this.inc08 = false;
+			StartCoroutine(this.randomShoot());
 		}
 	}
 
 	private IEnumerator randomShoot()
 	{
-		// Calls alternate. One call stops the animation, resets i and waits 2 s, then calls again
+		// Calls alternate. One call stops the animation, resets the cycle and waits 2 s, then calls again
 		// to resume shooting.
 		if (!this.prev)
 		{
 			this.prev = !this.prev;
-			base.animation.Stop();
-			this.i = 0;
+			animation.Stop();
+			this.cycle = 0;
 			yield return new WaitForSeconds(2f);
-			base.StartCoroutine(this.randomShoot());
+			StartCoroutine(this.randomShoot());
 		}
 		else
 		{
 			this.prev = !this.prev;
-			if (!base.animation.IsPlaying("shoot"))
+			if (!animation.IsPlaying("shoot"))
 			{
-				base.animation.Play("shoot");
+				animation.Play("shoot");
 			}
 		}
-		yield break;
 	}
 
 	private void playsound()

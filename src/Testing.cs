@@ -12,8 +12,8 @@ public class Testing : MonoBehaviour
 
 	private void Start()
 	{
-		this.startMarker = base.transform.position;
-		this.endMarker = new Vector3(base.transform.position.x + 100f, base.transform.position.y, base.transform.position.z);
+		this.startMarker = transform.position;
+		this.endMarker = new Vector3(transform.position.x + 100f, transform.position.y, transform.position.z);
 		this.startTime = Time.time;
 		this.journeyLength = Vector3.Distance(this.startMarker, this.endMarker);
 	}
@@ -22,8 +22,8 @@ public class Testing : MonoBehaviour
 	{
 		// Distance covered equals elapsed time × speed. With speed 10 over 100 units, t reaches 1
 		// after 10 s, and Lerp clamps it there.
-		float num = (Time.time - this.startTime) * this.speed;
-		float t = num / this.journeyLength;
-		base.transform.position = Vector3.Lerp(this.startMarker, this.endMarker, t);
+		float distCovered = (Time.time - this.startTime) * this.speed;
+		float t = distCovered / this.journeyLength;
+		transform.position = Vector3.Lerp(this.startMarker, this.endMarker, t);
 	}
 }

@@ -6,21 +6,18 @@ public class TextureChanger : MonoBehaviour
 
 	private void Start()
 	{
-		Material[] sharedMaterials = base.transform.renderer.sharedMaterials;
-		int num = 0;
-		checked
+		Material[] sharedMaterials = transform.renderer.sharedMaterials;
+		int colorIndex = 0;
+		foreach (Material material in sharedMaterials)
 		{
-			foreach (Material material in sharedMaterials)
+			if (material.name.Contains("_color"))
 			{
-				if (material.name.Contains("_color"))
-				{
-					break;
-				}
-				num++;
+				break;
 			}
-			// Using materials gives this renderer its own copies, so other objects keep their
-			// texture.
-			base.transform.renderer.materials[num].mainTexture = this.texture;
+			colorIndex++;
 		}
+		// Using materials gives this renderer its own copies, so other objects keep their
+		// texture.
+		transform.renderer.materials[colorIndex].mainTexture = this.texture;
 	}
 }

@@ -18,20 +18,16 @@ public class TrainingTrigActivate : MonoBehaviour
 		// Other playerDir values do nothing. Matching objects are only printed.
 		if (GameEventManager.playerDir == "left")
 		{
-			GameObject[] array = GameObject.FindGameObjectsWithTag("righttrigger");
-			GameObject[] array2 = array;
-			foreach (GameObject gameObject in array2)
+			foreach (GameObject trigger in GameObject.FindGameObjectsWithTag("righttrigger"))
 			{
-				print(gameObject.transform.name);
+				print(trigger.transform.name);
 			}
 		}
 		if (GameEventManager.playerDir == "right")
 		{
-			GameObject[] array3 = GameObject.FindGameObjectsWithTag("lefttriggers");
-			GameObject[] array4 = array3;
-			foreach (GameObject gameObject2 in array4)
+			foreach (GameObject trigger in GameObject.FindGameObjectsWithTag("lefttriggers"))
 			{
-				print(gameObject2.transform.name);
+				print(trigger.transform.name);
 			}
 		}
 	}
