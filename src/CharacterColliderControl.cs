@@ -65,7 +65,7 @@ public class CharacterColliderControl : MonoBehaviour {
 				// Subtracting a negative amount raises the node.
 				deformPos.y-=-deformedamt;
 				deformNode.transform.position=deformPos;
-				deformedtot+=0.025f;	
+				deformedtot+=deformedamt;	
 			}
 			}
 			}

@@ -80,7 +80,6 @@ public class MenuTouchManager : MonoBehaviour
 					GameObject.FindWithTag("music").transform.audio.volume = 0;
 				}
 		}
-		int count= Input.touchCount;
 		
 		 // Acts on release of the primary button over this texture; presses are ignored while
 		 // GameEventManager.purchaseBool is set.
