@@ -20,15 +20,15 @@ public class EnemyHookAnim : MonoBehaviour {
 		{
 			print ("dafhashfjgdshfjgdksfgPlaysound");
 			GameEventManager.hooksound=true;
-			AudioClip source;
+			AudioClip laugh;
 			
 			// Plays at most once per run because the shared flag is set before playing and never
 			// cleared here.
-			source =  Resources.Load("Hook_Laugh") as AudioClip;
+			laugh =  Resources.Load("Hook_Laugh") as AudioClip;
 			
 			// Sound plays through the hero's audio source, so it is heard even after this enemy is
 			// destroyed.
-			GameObject.Find("peterpan").transform.audio.PlayOneShot(source);
+			GameObject.Find("peterpan").transform.audio.PlayOneShot(laugh);
 		}
 	}
 }

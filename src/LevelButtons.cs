@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LevelButtons : MonoBehaviour {
 	public GUITexture feather;
-	private float yVelocity = 0.0F;
+	private float xVelocity = 0.0F;
 	bool move;
 	float target;
 	float smoothTime = 0.5f;
@@ -41,8 +41,8 @@ public class LevelButtons : MonoBehaviour {
 		}
 		// move is never cleared, so the feather keeps easing toward the latest target.
 		if(move){
-			float xPos1 = Mathf.SmoothDamp(feather.transform.position.x,target,ref yVelocity,smoothTime);
-			feather.transform.position = new Vector3(xPos1,feather.transform.position.y,feather.transform.position.z);
+			float xPos = Mathf.SmoothDamp(feather.transform.position.x,target,ref xVelocity,smoothTime);
+			feather.transform.position = new Vector3(xPos,feather.transform.position.y,feather.transform.position.z);
 		}
 	}
 }

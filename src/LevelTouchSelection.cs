@@ -58,11 +58,11 @@ public class LevelTouchSelection : MonoBehaviour
             string texname = transform.GetChild(i - 1).transform.guiTexture.texture.name; 
             string[] splitStr = texname.Split('_');
             // The key is "Level_0" plus the level number, so level 10 reads "Level_010".
-            int a = PlayerPrefs.GetInt("Level_0" + i);
-            print(a + "<<====>>" + i);
+            int stars = PlayerPrefs.GetInt("Level_0" + i);
+            print(stars + "<<====>>" + i);
             // Stars are added up in level order, so each requirement is checked against stars from
             // levels up to and including this one.
-            GameEventManager.totalnoStars += a;
+            GameEventManager.totalnoStars += stars;
             float xspac1 = 23.42f;
             float xspac2 = 51.0f;
             float xPos = 0;
@@ -72,7 +72,7 @@ public class LevelTouchSelection : MonoBehaviour
 
             // One star per star earned. The second and third are shifted right by 23.42 and 51.0,
             // so level 1 puts them at -211.9, -188.48 and -160.9.
-            for (int j = 0; j < a; j++)
+            for (int j = 0; j < stars; j++)
             {
 
                 string starName = "star" + (j + 1);
@@ -102,13 +102,13 @@ public class LevelTouchSelection : MonoBehaviour
 				levelsUnlocked++;
 				// The unlocked texture name keeps the first three parts of the current name and
 				// adds "_level_" plus the number, which LevelSelection reads back.
-				Texture2D texx = Resources.Load("textures/" + splitStr[0] + "_" + splitStr[1] + "_"+splitStr[2]+"_level_" + i) as Texture2D;
-				transform.GetChild(i-1).transform.guiTexture.texture =  texx;
+				Texture2D unlockedTex = Resources.Load("textures/" + splitStr[0] + "_" + splitStr[1] + "_"+splitStr[2]+"_level_" + i) as Texture2D;
+				transform.GetChild(i-1).transform.guiTexture.texture =  unlockedTex;
 				
 			}else if(i==GameEventManager.levelsPlayed+1 && levelReq[i-1]<=GameEventManager.totalnoStars){
 				levelsUnlocked++;
-				Texture2D texx = Resources.Load("textures/" + splitStr[0] + "_" + splitStr[1] + "_"+splitStr[2]+"_level_" + i) as Texture2D;
-				transform.GetChild(i-1).transform.guiTexture.texture =  texx;
+				Texture2D unlockedTex = Resources.Load("textures/" + splitStr[0] + "_" + splitStr[1] + "_"+splitStr[2]+"_level_" + i) as Texture2D;
+				transform.GetChild(i-1).transform.guiTexture.texture =  unlockedTex;
 			}
 		}
 		// Hides the first child of buttons 2 through levelsUnlocked; a button without children is

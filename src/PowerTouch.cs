@@ -55,9 +55,9 @@ public class PowerTouch : MonoBehaviour {
 				try{
 		
 					print("abovee"+GameObject.Find("Buttonsounds"));
-					AudioClip buttonSound = Resources.Load ("pp_flute") as AudioClip;
-					GameObject.Find("peterpan").transform.audio.PlayOneShot(buttonSound);
-					print ("pressed"+ buttonSound);
+					AudioClip powerSound = Resources.Load ("pp_flute") as AudioClip;
+					GameObject.Find("peterpan").transform.audio.PlayOneShot(powerSound);
+					print ("pressed"+ powerSound);
 				}catch{
 					
 				}
@@ -68,9 +68,9 @@ public class PowerTouch : MonoBehaviour {
 		if(GameEventManager.sounds){
 				try{
 		
-					AudioClip buttonSound = Resources.Load ("pp_invinsible_power") as AudioClip;
-					GameObject.Find("peterpan").transform.audio.PlayOneShot(buttonSound);
-					print ("pressed"+ buttonSound);
+					AudioClip powerSound = Resources.Load ("pp_invinsible_power") as AudioClip;
+					GameObject.Find("peterpan").transform.audio.PlayOneShot(powerSound);
+					print ("pressed"+ powerSound);
 				}catch{
 					
 				}

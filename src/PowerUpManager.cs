@@ -7,7 +7,7 @@ using System.Collections;
 public class PowerUpManager : MonoBehaviour 
 {
 	[System.NonSerialized]
-	private Transform lastPlatforn;
+	private Transform lastPlatform;
 	private bool IsTinker = false;
 	private float delaytime = 4;
 	private float starttime;
@@ -26,7 +26,7 @@ public class PowerUpManager : MonoBehaviour
 	{
 		
 		if(GameEventManager.tinkerPowerpresed){
-				print("^^^^^^^^^^"+lastPlatforn);
+				print("^^^^^^^^^^"+lastPlatform);
 				// The flag is cleared at once so a single press is handled only once.
 				GameEventManager.tinkerPowerpresed = false;
 				// Before the first flower is touched there is nowhere to carry the hero: the press
@@ -39,7 +39,7 @@ public class PowerUpManager : MonoBehaviour
 				GameEventManager.tinkerPower = "false";
 				// A null reference means the remembered platform was destroyed, so a new one is
 				// built from the remembered name.
-				if(lastPlatforn == null){
+				if(lastPlatform == null){
 						if(lastName == "jp_ground_geo"){
 						CreateTransform("ppg_pro_jp_ground");
 					}
@@ -68,12 +68,12 @@ public class PowerUpManager : MonoBehaviour
 		if(IsTinker){
 			
 		try{
-				Vector3 tarGetPos = lastPlatforn.transform.position;
+				Vector3 targetPos = lastPlatform.transform.position;
 				// The target is 10 units above the platform; SmoothDamp takes about 2 seconds to
 				// get there.
-				tarGetPos.y +=10;
-		   		transform.position = Vector3.SmoothDamp(transform.position, tarGetPos, ref velocity, 2f);
-				if(Vector3.Distance(tarGetPos, transform.position) <= 1){
+				targetPos.y +=10;
+		   		transform.position = Vector3.SmoothDamp(transform.position, targetPos, ref velocity, 2f);
+				if(Vector3.Distance(targetPos, transform.position) <= 1){
 					// The 4-second hover delay is timed from this carry's arrival; starttime is
 					// cleared when the carry ends.
 					if(starttime == 0){
@@ -117,8 +117,7 @@ public class PowerUpManager : MonoBehaviour
 		}
 	}
 	
-	void CreateTransform(string obj){
-		 string powerPlatform =  obj;
+	void CreateTransform(string powerPlatform){
 		print(powerPlatform);
 		// Prefab names must exist under Resources/Prefabs; the copy is placed where the touched
 		// platform was.
@@ -137,7 +136,7 @@ public class PowerUpManager : MonoBehaviour
 			}
 		}
 		lastChild.GetComponent<TextureChanger>().texture = lastTex;
-		lastPlatforn = inst.transform;
+		lastPlatform = inst.transform;
 		StartCoroutine(WaitASec(0.9f));
 	}
 	
@@ -149,7 +148,7 @@ public class PowerUpManager : MonoBehaviour
 		IsTinker = true;
 		transform.SendMessage("tinkerPower",IsTinker);
 		
-		if(lastPlatforn.transform.name.Contains("floating_thorns_geo")){
+		if(lastPlatform.transform.name.Contains("floating_thorns_geo")){
 			GameEventManager.IsTinker = true;
 		}
 		transform.GetChild(5).gameObject.SetActive(true);
@@ -169,7 +168,7 @@ public class PowerUpManager : MonoBehaviour
 		// mid-flight.
 		if(hit.transform.tag == "jumping_flower" && !IsTinker){
 			lastPos =  hit.transform.position ;
-			lastPlatforn = hit.transform;
+			lastPlatform = hit.transform;
 			lastName = hit.transform.name;
 			
 			print(lastName);
